@@ -118,7 +118,7 @@ namespace Digital_Signage
                 lblCurrentVersion.Location = new Point(180, 46);
 
                 //prep settings
-                txtApiUrl.Text = settings.ApiUrl.ToLower().Replace("/modules/digitalsignage/webservice/digitalsignage.asmx", "");
+                txtApiUrl.Text = settings.ApiUrl != null ? settings.ApiUrl.ToLower().Replace("/modules/digitalsignage/webservice/digitalsignage.asmx", "") : string.Empty;
                 txtApiAuthCode.Text = settings.ApiAuthCode;
                 txtSlidesFolder.Text = settings.SlidesFolder;
                 txtMinutesBetweenSyncs.Text = settings.MinutesBetweenSyncs.ToString();
@@ -1643,15 +1643,25 @@ namespace Digital_Signage
         
             myFont.AddMemoryFont(data, fontLength);
 
-            // Families[0] is the only family, since one font was added.
-            lblLogs.Font = new Font(myFont.Families[0], 32);
-            lblCurrentVersion.Font = new Font(myFont.Families[0], 14);
-            label1.Font = label2.Font = label4.Font = label5.Font = label6.Font = label7.Font = label8.Font = new Font(myFont.Families[0], 14);
-            txtApiUrl.Font = txtApiAuthCode.Font = txtSlidesFolder.Font = txtMinutesBetweenSyncs.Font = txtSecondsBetweenInformationBarSyncs.Font =
-                chkDisableInfoBar.Font = chkLoadChromeOnLaunch.Font = txtDesktopSiteUrl.Font = txtDesktopBackgroundAuthCode.Font =
-                txtDesktopBackgroundSecondsBetweenImages.Font = txtLockScreenAuthCode.Font = txtScreensaverAuthCode.Font =
-                txtDesktopMinutesBetweenSyncs.Font = txtScreensaverSecondsBetweenInformationBarSyncs.Font = new Font(myFont.Families[0], 13);
-            txtSlideLog.Font = txtInfoBarLog.Font = new Font(myFont.Families[0], 10);
+            try
+            {
+                // libgdiplus (Mono) can't measure or draw a font of a private collection and
+                // throws here, before any control takes it; the designer's fonts then stay.
+                myFont.Families[0].GetEmHeight(FontStyle.Regular);
+
+                // Families[0] is the only family, since one font was added.
+                lblLogs.Font = new Font(myFont.Families[0], 32);
+                lblCurrentVersion.Font = new Font(myFont.Families[0], 14);
+                label1.Font = label2.Font = label4.Font = label5.Font = label6.Font = label7.Font = label8.Font = new Font(myFont.Families[0], 14);
+                txtApiUrl.Font = txtApiAuthCode.Font = txtSlidesFolder.Font = txtMinutesBetweenSyncs.Font = txtSecondsBetweenInformationBarSyncs.Font =
+                    chkDisableInfoBar.Font = chkLoadChromeOnLaunch.Font = txtDesktopSiteUrl.Font = txtDesktopBackgroundAuthCode.Font =
+                    txtDesktopBackgroundSecondsBetweenImages.Font = txtLockScreenAuthCode.Font = txtScreensaverAuthCode.Font =
+                    txtDesktopMinutesBetweenSyncs.Font = txtScreensaverSecondsBetweenInformationBarSyncs.Font = new Font(myFont.Families[0], 13);
+                txtSlideLog.Font = txtInfoBarLog.Font = new Font(myFont.Families[0], 10);
+            }
+            catch (ArgumentException)
+            {
+            }
         }
     
         #endregion
