@@ -15,10 +15,12 @@ namespace Digital_Signage
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         static extern int SystemParametersInfo(int uAction, int uParam, string lpvParam, int fuWinIni);
 
-        private static string ImageFolderPath_DesktopBackground = @"C:\ProgramData\Evverex Webview Player\DesktopBackground";
-        private static string ImageFolderPath_LockScreen = @"C:\ProgramData\Evverex Webview Player\LockScreen";
-        private static string ImageFilePath_LoginScreen = @"C:\ProgramData\Evverex Webview Player\LoginScreen.jpg";
-        public static string SlidesFolderPath_Screensaver = @"C:\ProgramData\Evverex Webview Player\ScreenSaver";
+        // C:\ProgramData\Evverex Webview Player on Windows; /usr/share/Evverex Webview Player under Mono on Linux.
+        private static string ProgramDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evverex Webview Player");
+        private static string ImageFolderPath_DesktopBackground = Path.Combine(ProgramDataPath, "DesktopBackground");
+        private static string ImageFolderPath_LockScreen = Path.Combine(ProgramDataPath, "LockScreen");
+        private static string ImageFilePath_LoginScreen = Path.Combine(ProgramDataPath, "LoginScreen.jpg");
+        public static string SlidesFolderPath_Screensaver = Path.Combine(ProgramDataPath, "ScreenSaver");
 
         private const int SPI_SETDESKWALLPAPER = 20;
         private const int SPIF_UPDATEINIFILE = 0x01;

@@ -1607,10 +1607,11 @@ namespace Digital_Signage
         public const int WM_NCLBUTTONDOWN = 0xA1;
         public const int HTCAPTION = 0x2;
 
-        [DllImport("User32.dll", CharSet = CharSet.Auto)]
+        // Named in lower case: Mono maps "User32.dll" to a support library of its own.
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
 
-        [DllImportAttribute("User32.dll")]
+        [DllImportAttribute("user32.dll")]
         public static extern bool ReleaseCapture();
 
         private void pnlHeader_MouseMove(object sender, MouseEventArgs e)

@@ -11,8 +11,13 @@ namespace Digital_Signage
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "/desktop")
+            {
+                SettingsHelper.APP_MODE = UpdateHelper.AppMode.Desktop;
+            }
+
             {
                 var processes = Process.GetProcesses().ToList().FindAll(p => "Evverex.fyi Digital Signage".Equals(p.ProcessName));
                 if (processes.Count > 1)

@@ -252,10 +252,10 @@ namespace Digital_Signage
             var result = new List<string>();
             if(!string.IsNullOrEmpty(settings.SlidesFolder) && Directory.Exists(settings.SlidesFolder))
             {
-                foreach(var dir in Directory.GetDirectories(settings.SlidesFolder))
+                foreach(var dir in Directory.GetDirectories(settings.SlidesFolder).Select(d => d.Replace('/', '\\')))
                 {
-                    // Only backslash paths are handled. The last segment is the slide id folder
-                    // name.
+                    // Forward slashes (Mono) are turned into backslashes first. The last segment
+                    // is the slide id folder name.
                     if (dir.IndexOf('\\') > -1)
                     {
                         string dirName = dir.Substring(dir.LastIndexOf('\\') + 1);

@@ -15,11 +15,8 @@ namespace Digital_Signage
      public static DateTime LastRequestTime = DateTime.MinValue;
      public static int GetSecondsSinceLastRequest()
      {
-         // The elapsed ticks are divided by 1000, not by TimeSpan.TicksPerSecond (10,000,000).
-         // Example: 2 s is 20,000,000 ticks, which returns 20000. Before any file request
-         // LastRequestTime is MinValue, so the tick count is huge and the cast to int can
-         // overflow.
-         return (int)((DateTime.Now - LastRequestTime).Ticks / 1000);
+         // Whole seconds; before any file request LastRequestTime is MinValue, which answers int.MaxValue.
+         return (int)Math.Min((DateTime.Now - LastRequestTime).TotalSeconds, int.MaxValue);
      }
 
      public WebServer(string[] prefixes, Func<HttpListenerRequest, string> method)

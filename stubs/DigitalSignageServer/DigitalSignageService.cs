@@ -70,7 +70,8 @@ namespace DigitalSignageServer
                 {
                     SlideId = slideId,
                     Title = title,
-                    GeneratedSecondsAgo = files.Count == 0 ? 0 : files.Min(f => Locations.SecondsAgo(Path.Combine(folder, f))),
+                    // A removed file changes its folder's time, so a removal counts as a change too.
+                    GeneratedSecondsAgo = Directory.GetFileSystemEntries(folder, "*", SearchOption.AllDirectories).Append(folder).Min(Locations.SecondsAgo),
                     ZipFileSizeInKb = Locations.Zip(folder, files).Length / 1024,
                     DownloadUrl = DownloadUrl(authToken, location, folder) + ".zip",
                     SlideFiles = files.Select(f => new SlideFile
