@@ -39,6 +39,7 @@ namespace Digital_Signage.Tests
         public AppFixture()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("HOME", Root); // Mono's registry lives in ~/.mono
             MakeServerData();
             StartServer();
 
