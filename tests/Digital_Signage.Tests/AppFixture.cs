@@ -88,6 +88,7 @@ namespace Digital_Signage.Tests
             Write(Path.Combine(Location, "informationBar", "bar.png"), "png");
             Write(Path.Combine(Location, "images", "a.jpg"), "image a");
             Write(Path.Combine(Location, "images", "b.jpg"), "image b");
+            Write(Path.Combine(DataFolder, "loc2", "slides", "5 Only", "index.html"), "only slide");
         }
 
         public static void Write(string path, string text)

@@ -36,6 +36,26 @@ namespace Digital_Signage.Tests
         }
 
         [Fact]
+        public void FirstStartWithoutASettingsFileOpensWithDefaults()
+        {
+            var config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(app.Root, "no-settings"));
+            try
+            {
+                var form = app.Ui(() => new MainProgram());
+                Assert.Equal("", app.Ui(() => ((TextBox)AppFixture.Private(form, "txtApiUrl")).Text));
+                Assert.Equal("5", app.Ui(() => ((TextBox)AppFixture.Private(form, "txtMinutesBetweenSyncs")).Text));
+                app.Ui(() => form.Dispose());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                UpdateHelper.mainProgram = app.Form;
+                SendDataHelper.mainProgram = app.Form;
+            }
+        }
+
+        [Fact]
         public void SavingTheSettingsTabStoresItAndAChangedAuthCodeClearsTheLogin()
         {
             var typed = new KeyPressEventArgs('a');
@@ -123,6 +143,35 @@ namespace Digital_Signage.Tests
             {
                 UpdateHelper.ResetToken(UpdateHelper.SyncType.DigitalSignage);
                 UpdateHelper.ResetGetAuthTokenErrorMessageAndTime(UpdateHelper.SyncType.DigitalSignage);
+            }
+        }
+
+        [Fact]
+        public void FoldersNoLongerScheduledAreFlaggedAndDeletedThirtyMinutesLater()
+        {
+            var config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(app.Root, "loc2-config"));
+            var settings = new DigitalSignageSettings { ApiUrl = app.ApiUrl, ApiAuthCode = "loc2", SlidesFolder = Path.Combine(app.Root, "slides2") };
+            Directory.CreateDirectory(Path.Combine(settings.SlidesFolder, "99"));
+            UpdateHelper.ResetToken(UpdateHelper.SyncType.DigitalSignage);
+            try
+            {
+                UpdateHelper.DoUpdate(settings, DateTime.Now);
+                Assert.True(File.Exists(Path.Combine(settings.SlidesFolder, "5", "index.html")));
+                Assert.True(Directory.Exists(Path.Combine(settings.SlidesFolder, "99")));
+
+                var flagged = (System.Collections.Generic.Dictionary<string, DateTime>)AppFixture.Private(typeof(UpdateHelper), "foldersToDeleteAndDateFlaggedToDelete");
+                var key = flagged.Keys.Single(k => k.Contains("99"));
+                flagged[key] = DateTime.Now.AddMinutes(-30);
+                UpdateHelper.DoUpdate(settings, DateTime.Now);
+                Assert.False(Directory.Exists(Path.Combine(settings.SlidesFolder, "99")));
+                Assert.True(Directory.Exists(Path.Combine(settings.SlidesFolder, "5")));
+                Assert.Contains("1 folder deleted", app.SlideLog);
+            }
+            finally
+            {
+                UpdateHelper.ResetToken(UpdateHelper.SyncType.DigitalSignage);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             }
         }
 
