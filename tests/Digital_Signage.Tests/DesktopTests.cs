@@ -25,10 +25,11 @@ namespace Digital_Signage.Tests
         {
             this.app = app;
             programData = Path.Combine(app.Root, "programdata");
-            var helper = typeof(LockScreenAndDesktopBackgroundHelper);
-            helper.GetField("ImageFolderPath_DesktopBackground", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Path.Combine(programData, "DesktopBackground"));
-            helper.GetField("ImageFolderPath_LockScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Path.Combine(programData, "LockScreen"));
-            helper.GetField("ImageFilePath_LoginScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Path.Combine(programData, "LoginScreen.jpg"));
+            foreach (var path in new[] { "ImageFolderPath_DesktopBackground:DesktopBackground", "ImageFolderPath_LockScreen:LockScreen", "ImageFilePath_LoginScreen:LoginScreen.jpg" })
+            {
+                var field = typeof(LockScreenAndDesktopBackgroundHelper).GetField(path.Split(':')[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                field.SetValue(null, Path.Combine(programData, path.Split(':')[1]));
+            }
             SettingsHelper.APP_MODE = UpdateHelper.AppMode.Desktop;
         }
 
@@ -87,6 +88,24 @@ namespace Digital_Signage.Tests
             Assert.Equal(5, saved.DesktopBackgroundSecondsBetweenImages);
             Assert.Equal(300, saved.MinutesBetweenSyncs);
             Assert.Equal(LockScreenAndDesktopBackgroundHelper.SlidesFolderPath_Screensaver, saved.SlidesFolder);
+        }
+
+        [Fact]
+        public void MsiInstallOpensOnTheLogs()
+        {
+            var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\EvverexWebviewPlayer");
+            key.SetValue("InstallMethod", "msi");
+            try
+            {
+                var form = NewDesktopForm();
+                Assert.Equal(0, app.Ui(() => ((TabControl)AppFixture.Private(form, "MainTabs")).SelectedIndex));
+                Assert.Equal("Logs", Field(form, "lblLogs"));
+                app.Ui(() => form.Dispose());
+            }
+            finally
+            {
+                key.DeleteValue("InstallMethod");
+            }
         }
 
         [Fact]
