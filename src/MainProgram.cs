@@ -1644,25 +1644,26 @@ namespace Digital_Signage
         
             myFont.AddMemoryFont(data, fontLength);
 
+            // libgdiplus (Mono) can't measure or draw a font of a private collection and throws
+            // here, before any control takes it; the designer's fonts then stay.
             try
             {
-                // libgdiplus (Mono) can't measure or draw a font of a private collection and
-                // throws here, before any control takes it; the designer's fonts then stay.
                 myFont.Families[0].GetEmHeight(FontStyle.Regular);
-
-                // Families[0] is the only family, since one font was added.
-                lblLogs.Font = new Font(myFont.Families[0], 32);
-                lblCurrentVersion.Font = new Font(myFont.Families[0], 14);
-                label1.Font = label2.Font = label4.Font = label5.Font = label6.Font = label7.Font = label8.Font = new Font(myFont.Families[0], 14);
-                txtApiUrl.Font = txtApiAuthCode.Font = txtSlidesFolder.Font = txtMinutesBetweenSyncs.Font = txtSecondsBetweenInformationBarSyncs.Font =
-                    chkDisableInfoBar.Font = chkLoadChromeOnLaunch.Font = txtDesktopSiteUrl.Font = txtDesktopBackgroundAuthCode.Font =
-                    txtDesktopBackgroundSecondsBetweenImages.Font = txtLockScreenAuthCode.Font = txtScreensaverAuthCode.Font =
-                    txtDesktopMinutesBetweenSyncs.Font = txtScreensaverSecondsBetweenInformationBarSyncs.Font = new Font(myFont.Families[0], 13);
-                txtSlideLog.Font = txtInfoBarLog.Font = new Font(myFont.Families[0], 10);
             }
             catch (ArgumentException)
             {
+                return;
             }
+
+            // Families[0] is the only family, since one font was added.
+            lblLogs.Font = new Font(myFont.Families[0], 32);
+            lblCurrentVersion.Font = new Font(myFont.Families[0], 14);
+            label1.Font = label2.Font = label4.Font = label5.Font = label6.Font = label7.Font = label8.Font = new Font(myFont.Families[0], 14);
+            txtApiUrl.Font = txtApiAuthCode.Font = txtSlidesFolder.Font = txtMinutesBetweenSyncs.Font = txtSecondsBetweenInformationBarSyncs.Font =
+                chkDisableInfoBar.Font = chkLoadChromeOnLaunch.Font = txtDesktopSiteUrl.Font = txtDesktopBackgroundAuthCode.Font =
+                txtDesktopBackgroundSecondsBetweenImages.Font = txtLockScreenAuthCode.Font = txtScreensaverAuthCode.Font =
+                txtDesktopMinutesBetweenSyncs.Font = txtScreensaverSecondsBetweenInformationBarSyncs.Font = new Font(myFont.Families[0], 13);
+            txtSlideLog.Font = txtInfoBarLog.Font = new Font(myFont.Families[0], 10);
         }
     
         #endregion
