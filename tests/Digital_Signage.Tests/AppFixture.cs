@@ -117,8 +117,16 @@ namespace Digital_Signage.Tests
             }, 60);
         }
 
-        public string SlideLog { get { return Ui(() => ((TextBox)Private(Form, "txtSlideLog")).Text); } }
-        public string InfoBarLog { get { return Ui(() => ((TextBox)Private(Form, "txtInfoBarLog")).Text); } }
+        public string SlideLog { get { return Text(Form, "txtSlideLog"); } }
+        public string InfoBarLog { get { return Text(Form, "txtInfoBarLog"); } }
+
+        /// <summary>
+        /// The text of a control of the form, read on the UI thread.
+        /// </summary>
+        public string Text(MainProgram form, string name)
+        {
+            return Ui(() => ((Control)Private(form, name)).Text);
+        }
 
         public T Ui<T>(Func<T> func)
         {

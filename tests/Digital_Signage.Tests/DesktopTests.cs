@@ -45,11 +45,6 @@ namespace Digital_Signage.Tests
             return app.Ui(() => new MainProgram());
         }
 
-        private string Field(MainProgram form, string name)
-        {
-            return app.Ui(() => ((Control)AppFixture.Private(form, name)).Text);
-        }
-
         [Fact]
         public void DesktopSettingsTabMovesHiddenSectionsClampsUnitBoxesAndSaves()
         {
@@ -77,9 +72,9 @@ namespace Digital_Signage.Tests
                 AppFixture.Call(form, "btnSaveSettings_Click", null, null);
                 form.Dispose();
             });
-            Assert.Equal("5 seconds", Field(form, "txtDesktopBackgroundSecondsBetweenImages"));
-            Assert.Equal("300 minutes", Field(form, "txtDesktopMinutesBetweenSyncs"));
-            Assert.Equal("10 seconds", Field(form, "txtScreensaverSecondsBetweenInformationBarSyncs"));
+            Assert.Equal("5 seconds", app.Text(form, "txtDesktopBackgroundSecondsBetweenImages"));
+            Assert.Equal("300 minutes", app.Text(form, "txtDesktopMinutesBetweenSyncs"));
+            Assert.Equal("10 seconds", app.Text(form, "txtScreensaverSecondsBetweenInformationBarSyncs"));
 
             var saved = SettingsHelper.LoadSettings();
             Assert.Equal("https://desktop.example.org/modules/digitalsignage/webservice/digitalsignage.asmx", saved.ApiUrl);
@@ -99,7 +94,7 @@ namespace Digital_Signage.Tests
             {
                 var form = NewDesktopForm();
                 Assert.Equal(0, app.Ui(() => ((TabControl)AppFixture.Private(form, "MainTabs")).SelectedIndex));
-                Assert.Equal("Logs", Field(form, "lblLogs"));
+                Assert.Equal("Logs", app.Text(form, "lblLogs"));
                 app.Ui(() => form.Dispose());
             }
             finally

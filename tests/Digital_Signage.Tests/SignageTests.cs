@@ -28,9 +28,9 @@ namespace Digital_Signage.Tests
         public void StartOpensTheSettingsTabWithTheStoredSettingsAndStartsTheLocalServer()
         {
             Assert.Equal(1, app.Ui(() => ((TabControl)AppFixture.Private(app.Form, "MainTabs")).SelectedIndex));
-            Assert.Equal("Settings", app.Ui(() => ((Label)AppFixture.Private(app.Form, "lblLogs")).Text));
-            Assert.Equal(app.ApiUrl.Replace("/modules/digitalsignage/webservice/digitalsignage.asmx", ""), app.Ui(() => ((TextBox)AppFixture.Private(app.Form, "txtApiUrl")).Text));
-            Assert.Equal("loc1", app.Ui(() => ((TextBox)AppFixture.Private(app.Form, "txtApiAuthCode")).Text));
+            Assert.Equal("Settings", app.Text(app.Form, "lblLogs"));
+            Assert.Equal(app.ApiUrl.Replace("/modules/digitalsignage/webservice/digitalsignage.asmx", ""), app.Text(app.Form, "txtApiUrl"));
+            Assert.Equal("loc1", app.Text(app.Form, "txtApiAuthCode"));
             Assert.Contains("Window App Loaded - v4.0.0, 20-09-2024", app.SlideLog);
             Assert.Contains("Webserver started on http://localhost:8080/", app.SlideLog);
         }
@@ -43,8 +43,8 @@ namespace Digital_Signage.Tests
             try
             {
                 var form = app.Ui(() => new MainProgram());
-                Assert.Equal("", app.Ui(() => ((TextBox)AppFixture.Private(form, "txtApiUrl")).Text));
-                Assert.Equal("5", app.Ui(() => ((TextBox)AppFixture.Private(form, "txtMinutesBetweenSyncs")).Text));
+                Assert.Equal("", app.Text(form, "txtApiUrl"));
+                Assert.Equal("5", app.Text(form, "txtMinutesBetweenSyncs"));
                 app.Ui(() => form.Dispose());
             }
             finally
@@ -219,7 +219,7 @@ namespace Digital_Signage.Tests
                 Assert.Contains("\"AppVersion\":\"v4.0.0\"", deviceData);
                 Assert.Contains("slide log line", deviceData);
                 Assert.Contains("update_settings", File.ReadAllText(Path.Combine(app.Location, "devices", settings.UniqueDeviceId, "availableCommands.json")));
-                AppFixture.WaitFor(() => app.Ui(() => ((TextBox)AppFixture.Private(app.Form, "txtMinutesBetweenSyncs")).Text) == "7", 10);
+                AppFixture.WaitFor(() => app.Text(app.Form, "txtMinutesBetweenSyncs") == "7", 10);
                 Assert.Equal(7, SettingsHelper.LoadSettings().MinutesBetweenSyncs);
                 Assert.False(File.Exists(Path.Combine(app.Location, "commands", "update_settings.json")));
             }
