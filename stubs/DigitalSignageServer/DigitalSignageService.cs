@@ -1,3 +1,5 @@
+// Part of the stand-in for the site's SOAP service, which can't be had here: the service's calls,
+// answered from the data folder; see Program.cs.
 using System.ServiceModel;
 using System.Text.Json;
 using System.Xml.Serialization;

@@ -1,3 +1,5 @@
+// Part of the stand-in for the site's SOAP service, which can't be had here: its data folder,
+// logins and tokens; see Program.cs.
 using System.Collections.Concurrent;
 using System.IO.Compression;
 
