@@ -1701,7 +1701,12 @@ namespace Digital_Signage
                 }
 
                 WindowState = FormWindowState.Minimized;
-                ShowInTaskbar = false;
+                // Mono recreates the window to change this flag, and a minimised one then waits
+                // for an event that never comes; a hidden window has no taskbar entry there anyway.
+                if (Type.GetType("Mono.Runtime") == null)
+                {
+                    ShowInTaskbar = false;
+                }
                 Hide();
             }
             catch

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 using Digital_Signage;
 using Digital_Signage.DAL;
@@ -83,6 +84,46 @@ namespace Digital_Signage.Tests
             Assert.Equal(5, saved.DesktopBackgroundSecondsBetweenImages);
             Assert.Equal(300, saved.MinutesBetweenSyncs);
             Assert.Equal(LockScreenAndDesktopBackgroundHelper.SlidesFolderPath_Screensaver, saved.SlidesFolder);
+        }
+
+        [Fact]
+        public void DesktopStartGoesToTheTrayAndTheIconOpensTheSettings()
+        {
+            new DigitalSignageSettings { AutoMinimiseToTray = true }.Save(); // no sync job, no local server
+            MainProgram form = null;
+            var created = new ManualResetEvent(false);
+            var uiThread = new Thread(() =>
+            {
+                form = new MainProgram();
+                created.Set();
+                Application.Run(form); // as Program.Main starts it: Load minimises to the tray
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            Assert.True(created.WaitOne(30000), "the form was not created");
+
+            // Posted, with a bounded wait: a UI thread hung in Load or in the tray's double-click
+            // fails the test instead of hanging the run.
+            Func<Func<object>, object> onUi = func =>
+            {
+                AppFixture.WaitFor(() => form.IsHandleCreated, 30);
+                var result = form.BeginInvoke(func);
+                Assert.True(result.AsyncWaitHandle.WaitOne(10000), "the window thread hangs");
+                return form.EndInvoke(result);
+            };
+            try
+            {
+                AppFixture.WaitFor(() => (bool)onUi(() => !form.Visible && ((NotifyIcon)AppFixture.Private(form, "trayIcon")).Visible), 10);
+
+                onUi(() => AppFixture.Call(form, "trayIcon_MouseDoubleClick", null, null));
+                Assert.True((bool)onUi(() => form.Visible && form.WindowState == FormWindowState.Normal));
+                Assert.Equal(2, onUi(() => ((TabControl)AppFixture.Private(form, "MainTabs")).SelectedIndex));
+            }
+            finally
+            {
+                form.BeginInvoke((Action)form.Close);
+            }
         }
 
         [Fact]
