@@ -416,10 +416,10 @@ namespace Digital_Signage
             // the existing slides.xml is restored.
             UpdateTimeslotsXml(next24HoursSlides, settings.SlidesFolder, settings.SlidesFolder + "\\slides.xml");
             
-            // Folders in the slides directory that no scheduled slide uses are only flagged here.
-            // Deletion happens on a later run once they have been flagged for 30 minutes, giving
-            // the page time to stop showing them.
-            if(result.SlideFoldersToDelete.Count > 0)
+            // Folders in the slides directory that no scheduled slide uses are only flagged here,
+            // and only when the slide list came back. Deletion happens on a later run once they
+            // have been flagged for 30 minutes, giving the page time to stop showing them.
+            if(next24HoursSlides != null && result.SlideFoldersToDelete.Count > 0)
             {
                 foreach(var s in result.SlideFoldersToDelete)
                 {
@@ -540,9 +540,9 @@ namespace Digital_Signage
             string lastModifiedFilePath = UpdateHelper.GetLastUpdateTimeFilePath(slideId, settings);
             if (lastModifiedFilePath != null)
             {
-                // Writes the current time as ticks, which GetLastUpdatedTimeBySlideId parses back.
-                // The updatedTime argument is not used.
-                File.WriteAllText(lastModifiedFilePath, DateTime.Now.Ticks.ToString());
+                // Writes the sync's start time as ticks, which GetLastUpdatedTimeBySlideId parses
+                // back, so a slide regenerated during the sync counts as changed next time.
+                File.WriteAllText(lastModifiedFilePath, updatedTime.Ticks.ToString());
             }
             return settings;
         }
@@ -750,9 +750,8 @@ namespace Digital_Signage
                                 txt = txt.Replace(":8080", ":" + SettingsHelper.WebServerPort.ToString());
                             }
                         File.WriteAllText(indexFilePath, txt);
+                        indexHtmlWasUpdated = true;
                     }
-                    // Reported as updated even when the content check rejected the page.
-                    indexHtmlWasUpdated = true;
                 }
                 catch (Exception ex) { }
             }
@@ -1037,8 +1036,8 @@ namespace Digital_Signage
                 // the loop blocks until each download completes before i advances.
                 UpdateLogSlideText(string.Format("Downloading file {0} of {1} ({2})", i + 1, slideFilesToDownload.Count, fileSizeText));
 
-                long fileSize = new FileInfo(tempDownloadFileInfo.FullName).Length;
-                // A zero-length temp file is treated as a failed download. The temp file is
+                long fileSize = File.Exists(tempDownloadFileInfo.FullName) ? new FileInfo(tempDownloadFileInfo.FullName).Length : 0;
+                // A missing or zero-length temp file is treated as a failed download. The temp file is
                 // removed and the whole slide is marked not succeeded, so its last-updated time is
                 // not written and the slide is retried on the next sync.
                 if (fileSize > 0)

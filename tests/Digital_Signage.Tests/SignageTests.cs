@@ -5,6 +5,7 @@ using System.Net;
 using System.Windows.Forms;
 using Digital_Signage;
 using Digital_Signage.DAL;
+using Digital_Signage.DigitalSignageWebService;
 using Xunit;
 
 namespace Digital_Signage.Tests
@@ -159,8 +160,15 @@ namespace Digital_Signage.Tests
                 UpdateHelper.DoUpdate(settings, DateTime.Now);
                 Assert.True(File.Exists(Path.Combine(settings.SlidesFolder, "5", "index.html")));
                 Assert.True(Directory.Exists(Path.Combine(settings.SlidesFolder, "99")));
-
                 var flagged = (System.Collections.Generic.Dictionary<string, DateTime>)AppFixture.Private(typeof(UpdateHelper), "foldersToDeleteAndDateFlaggedToDelete");
+
+                // A failed slide list request flags no slide folder.
+                var tokens = (System.Collections.Generic.Dictionary<UpdateHelper.SyncType, AuthToken>)AppFixture.Private(typeof(UpdateHelper), "_authTokens");
+                tokens[UpdateHelper.SyncType.DigitalSignage] = new AuthToken { token = "unknown", expiryDate = DateTime.Now.AddHours(1) };
+                UpdateHelper.DoUpdate(settings, DateTime.Now);
+                Assert.DoesNotContain(flagged.Keys, k => k.EndsWith("\\5\\"));
+                UpdateHelper.ResetToken(UpdateHelper.SyncType.DigitalSignage);
+
                 var key = flagged.Keys.Single(k => k.Contains("99"));
                 flagged[key] = DateTime.Now.AddMinutes(-30);
                 UpdateHelper.DoUpdate(settings, DateTime.Now);
