@@ -697,7 +697,7 @@ namespace Digital_Signage
                         DoInformationBarUpdate();
                     }
 
-                    if (DateTime.Now >= settings.NextDesktopBackgroundAndLockScreenSyncTime && settings.LockScreen)
+                    if (DateTime.Now >= settings.NextDesktopBackgroundAndLockScreenSyncTime && (settings.DesktopBackground || settings.LockScreen))
                     {
                         DoDesktopBackgroundAndLockScreenUpdate();
                     }
@@ -911,7 +911,7 @@ namespace Digital_Signage
 
                 if (settings.LastInformationBarSyncTime != DateTime.MinValue)
                 {
-                    settings.LastInformationBarSyncTime = settings.LastInformationBarSyncTime.AddSeconds(settings.SecondsBetweenInformationBarSyncs);
+                    settings.NextInformationBarSyncTime = settings.LastInformationBarSyncTime.AddSeconds(settings.SecondsBetweenInformationBarSyncs);
                 }
             }
 
@@ -1493,7 +1493,8 @@ namespace Digital_Signage
         {
             // Drawing to Width - 1 and Height - 1 keeps the right and bottom edges inside the
             // panel. The colour matches the slides folder button.
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(193, 222, 236)), 0, 0, ((Panel)sender).Width - 1, ((Panel)sender).Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(193, 222, 236)))
+                e.Graphics.DrawRectangle(pen, 0, 0, ((Panel)sender).Width - 1, ((Panel)sender).Height - 1);
         }
 
         #endregion

@@ -160,6 +160,17 @@ namespace Digital_Signage.Tests
             Assert.Equal(1, result.ImagesDeleted);
             Assert.Equal("image a", File.ReadAllText(Path.Combine(programData, "DesktopBackground", "a.jpg")));
             Assert.False(File.Exists(Path.Combine(programData, "DesktopBackground", "stale.jpg")));
+
+            // The timed sync runs with the desktop background on and the lock screen off.
+            File.Delete(Path.Combine(programData, "DesktopBackground", "a.jpg"));
+            var form = NewDesktopForm();
+            form._settings = settings;
+            settings.DesktopBackground = true;
+            typeof(MainProgram).GetField("updateImmediately", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, false);
+            app.Ui(() => form.Handle);
+            AppFixture.Call(form, "TimerEventProcessor", new object[] { null });
+            app.Ui(() => form.Dispose());
+            Assert.True(File.Exists(Path.Combine(programData, "DesktopBackground", "a.jpg")));
         }
 
         [Fact]
