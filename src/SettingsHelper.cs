@@ -66,8 +66,8 @@ namespace Digital_Signage
                         {
                             if (SettingsHelper.APP_MODE == UpdateHelper.AppMode.DigitalSignage)
                             {
-                                var authCodeOrUrlChanged = ((settings.ApiUrl != initSettings.ApiUrl)
-                                                        || (settings.ApiAuthCode != initSettings.ApiAuthCode));
+                                var authCodeOrUrlChanged = ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                                        || (!String.IsNullOrEmpty(initSettings.ApiAuthCode) && settings.ApiAuthCode != initSettings.ApiAuthCode));
 
                                 if (!String.IsNullOrEmpty(initSettings.ApiUrl))
                                 {
@@ -103,22 +103,22 @@ namespace Digital_Signage
                             }
                             else if (SettingsHelper.APP_MODE == UpdateHelper.AppMode.Desktop)
                             {
-                                if ((settings.ApiUrl != initSettings.ApiUrl)
-                                    || (settings.DesktopBackgroundApiAuthCode != initSettings.DesktopBackgroundApiAuthCode))
+                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                    || (!String.IsNullOrEmpty(initSettings.DesktopBackgroundApiAuthCode) && settings.DesktopBackgroundApiAuthCode != initSettings.DesktopBackgroundApiAuthCode))
                                 {
                                     settings.DesktopBackgroundApiUsername = String.Empty;
                                     settings.DesktopBackgroundApiPassword = String.Empty;
                                 }
 
-                                if ((settings.ApiUrl != initSettings.ApiUrl)
-                                    || (settings.LockScreenApiAuthCode != initSettings.LockScreenApiAuthCode))
+                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                    || (!String.IsNullOrEmpty(initSettings.LockScreenApiAuthCode) && settings.LockScreenApiAuthCode != initSettings.LockScreenApiAuthCode))
                                 {
                                     settings.LockScreenApiUsername = String.Empty;
                                     settings.LockScreenApiPassword = String.Empty;
                                 }
 
-                                if ((settings.ApiUrl != initSettings.ApiUrl)
-                                    || (settings.ApiAuthCode != initSettings.ApiAuthCode))
+                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                    || (!String.IsNullOrEmpty(initSettings.ApiAuthCode) && settings.ApiAuthCode != initSettings.ApiAuthCode))
                                 {
                                     settings.ApiUsername = String.Empty;
                                     settings.ApiPassword = String.Empty;

@@ -45,8 +45,17 @@ namespace Digital_Signage.Tests
                 Assert.Equal(new DateTime(2024, 2, 1), settings.OverwriteUserSettingsDatetime);
 
                 settings.ApiAuthCode = "changed by the user";
+                settings.ApiUsername = "user";
                 settings.Save();
                 Assert.Equal("changed by the user", SettingsHelper.LoadSettings().ApiAuthCode);
+
+                // A newer file that leaves URL and auth code empty keeps them, and the login.
+                init.ApiUrl = init.ApiAuthCode = null;
+                init.OverwriteUserSettingsDatetime = new DateTime(2024, 3, 1);
+                File.WriteAllText(initPath, SettingsHelper.SerializeObjectToXmlString(init));
+                settings = SettingsHelper.LoadSettings();
+                Assert.Equal("changed by the user", settings.ApiAuthCode);
+                Assert.Equal("user", settings.ApiUsername);
             }
             finally
             {
