@@ -100,10 +100,10 @@ namespace Digital_Signage
                     // ago means a new download.
                     if (!File.Exists(imagePath) || new FileInfo(imagePath).LastWriteTime < DateTime.Now.AddSeconds(images[i].UpdatedSecondsAgo * -1))
                     {
-                        DownloadFile(images[i].Url, imagePath);
-                        // DownloadFile swallows its own errors, so this counter also counts
-                        // downloads that failed.
-                        response.ImagesDownloaded++;
+                        // DownloadFile swallows its own errors and answers false for them, so
+                        // this counter counts only the downloads that succeeded.
+                        if (DownloadFile(images[i].Url, imagePath))
+                            response.ImagesDownloaded++;
                     }
                 }
                 catch (Exception ex) { }
@@ -179,7 +179,7 @@ namespace Digital_Signage
             if (!Directory.Exists(folderPath)) Directory.CreateDirectory(folderPath);
         }
 
-        private static void DownloadFile(string url, string filePath)
+        private static bool DownloadFile(string url, string filePath)
         {
             try
             {
@@ -188,8 +188,9 @@ namespace Digital_Signage
                     client.Headers.Add("User-Agent", "Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; Trident/5.0)");
                     client.DownloadFile(url, filePath);
                 }
+                return true;
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { return false; }
         }
 
         public class UpdateImagesFromServerResponse
@@ -233,14 +234,14 @@ namespace Digital_Signage
                 
         private static void SetCurrentUserRegistryKeyValue(string registryKeyPath, string keyName, object value)
         {
-            // Keys from OpenSubKey and CreateSubKey are never disposed here. Flush forces each
-            // write to disk straight away.
+            // Flush forces each write to disk straight away; Close then releases the key.
             Microsoft.Win32.RegistryKey targetKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(registryKeyPath, true);
 
             if (targetKey == null) targetKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(registryKeyPath, RegistryKeyPermissionCheck.Default);
 
             targetKey.SetValue(keyName, value);
             targetKey.Flush();
+            targetKey.Close();
         }
 
         private static void DeleteCurrentUserRegistryKeyValue(string registryKeyPath, string keyName)
@@ -253,6 +254,7 @@ namespace Digital_Signage
                 targetKey.DeleteValue(keyName);
                 targetKey.Flush();
             };
+            if (targetKey != null) targetKey.Close();
         }
 
         private static void SetCurrentUserRegistryKeyValue(string registryKeyPath, string keyName, object value, RegistryValueKind valueKind)
@@ -263,6 +265,7 @@ namespace Digital_Signage
 
             targetKey.SetValue(keyName, value, valueKind);
             targetKey.Flush();
+            targetKey.Close();
         }
 
 
@@ -297,6 +300,7 @@ namespace Digital_Signage
 
             targetKey.SetValue(keyName, value);
             targetKey.Flush();
+            targetKey.Close();
         }
 
         public static string GetLocalMachineRegistryKeyValue(string registryKeyPath, string keyName)
@@ -328,6 +332,7 @@ namespace Digital_Signage
 
             targetKey.SetValue(keyName, value, valueKind);
             targetKey.Flush();
+            targetKey.Close();
         }
 
         public static void SetDesktopBackgroundImage(string imagePath, Style style)

@@ -82,7 +82,7 @@ namespace Digital_Signage
         {
             if (appStartTime == null)
             {
-                appStartTime = DateTime.Now;
+                appStartTime = System.Diagnostics.Process.GetCurrentProcess().StartTime;
             }
 
             return (int)(DateTime.Now - (DateTime)appStartTime).TotalMinutes;

@@ -76,10 +76,11 @@ public void Run()
                          }
                          else if (!string.IsNullOrEmpty(rstr) && rstr.IndexOf("redirect-to:") > -1)
                          {
-                             ctx.Response.StatusCode = 307;
                              // Everything after the first marker is the target; with a second
-                             // marker in the string, only the text up to it is used.
+                             // marker in the string, only the text up to it is used. Redirect sets
+                             // 302, so the 307 is set after it.
                              ctx.Response.Redirect(rstr.Split(new string[] { "redirect-to:" }, StringSplitOptions.None)[1]);
+                             ctx.Response.StatusCode = 307;
 
                          }
                          else
@@ -129,9 +130,11 @@ public void Run()
                  }
                      catch (Exception e)
                      {
-                         // The error is swallowed; the finally block still closes the stream, so
-                         // the client gets whatever was written so far.
+                         // The error is swallowed. A failure before the headers went out answers
+                         // 500; after that the status can't change, and the finally block still
+                         // closes the stream, so the client gets whatever was written so far.
                          var error = e.Message;
+                         try { ctx.Response.StatusCode = 500; } catch (Exception) { }
                      }
                  finally
                      {
