@@ -225,9 +225,9 @@ namespace Digital_Signage
         {
             try
             {
-                SetLocalMachineMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "LockScreenImagePath", ImageFilePath_LoginScreen);
-                SetLocalMachineMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "SlideshowEnabled", 1, RegistryValueKind.DWord);
-                SetLocalMachineMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "LockScreenImageStatus", 1, RegistryValueKind.DWord);
+                SetLocalMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "LockScreenImagePath", ImageFilePath_LoginScreen);
+                SetLocalMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "SlideshowEnabled", 1, RegistryValueKind.DWord);
+                SetLocalMachineRegistryKeyValue(@"SOFTWARE\Microsoft\Windows\CurrentVersion\PersonalizationCSP", "LockScreenImageStatus", 1, RegistryValueKind.DWord);
             }
             catch (Exception ex) { }
         }
@@ -292,7 +292,7 @@ namespace Digital_Signage
             return string.Empty;
         }
 
-        private static void SetLocalMachineMachineRegistryKeyValue(string registryKeyPath, string keyName, object value)
+        private static void SetLocalMachineRegistryKeyValue(string registryKeyPath, string keyName, object value)
         {
             Microsoft.Win32.RegistryKey targetKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyPath, true);
 
@@ -324,7 +324,7 @@ namespace Digital_Signage
             return string.Empty;
         }
 
-        private static void SetLocalMachineMachineRegistryKeyValue(string registryKeyPath, string keyName, object value, RegistryValueKind valueKind)
+        private static void SetLocalMachineRegistryKeyValue(string registryKeyPath, string keyName, object value, RegistryValueKind valueKind)
         {
             Microsoft.Win32.RegistryKey targetKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyPath, true);
 
