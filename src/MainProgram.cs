@@ -1075,20 +1075,20 @@ namespace Digital_Signage
 
         private void txtDesktopMinutesBetweenSyncsLostFocus(object sender, EventArgs e)
         {
-            Int32 seconds;
+            Int32 minutes;
 
             //put the text in and validate
             txtDesktopMinutesBetweenSyncs.Text = txtDesktopMinutesBetweenSyncs.Text + " minutes";
 
-            // The result is in minutes despite the variable name. Only values below zero,
-            // including the -1 from unparseable text, become 1; 0 is kept.
-            seconds = GetNumberValueFromTextBox(txtDesktopMinutesBetweenSyncs);
+            // Only values below zero, including the -1 from unparseable text, become 1; 0 is
+            // kept.
+            minutes = GetNumberValueFromTextBox(txtDesktopMinutesBetweenSyncs);
 
-            if (seconds < 0)
+            if (minutes < 0)
             {
                 txtDesktopMinutesBetweenSyncs.Text = "1 minutes";
             }
-            else if (seconds > 300)
+            else if (minutes > 300)
             {
                 txtDesktopMinutesBetweenSyncs.Text = "300 minutes";
             }

@@ -812,7 +812,7 @@ namespace Digital_Signage
             try
             {
 
-                List<DisplayTimeslot> displaySlides = new List<DisplayTimeslot>();
+                List<DisplayTimeslot> displayTimeslots = new List<DisplayTimeslot>();
                 foreach (var tSlot in timeslots)
                 {
                     DisplayTimeslot tSlotToAdd = new DisplayTimeslot();
@@ -824,10 +824,10 @@ namespace Digital_Signage
                         DisplaySlide d = new DisplaySlide(slide, slidesFolder);
                         tSlotToAdd.Slides.Add(d);
                     }
-                    displaySlides.Add(tSlotToAdd);
+                    displayTimeslots.Add(tSlotToAdd);
                 }
 
-                var newXml = UpdateHelper.Serialize(displaySlides);
+                var newXml = UpdateHelper.Serialize(displayTimeslots);
 
                 File.WriteAllText(xmlLocation, newXml);
             }
@@ -869,12 +869,12 @@ namespace Digital_Signage
 
                 foreach (DigitalSignageWebService.InformationBarItem item in informationBarItems.Items)
                 {
-                    DAL.InformationBarItem digitalSignageWebServiceInformationBarItem = new DAL.InformationBarItem();
-                    digitalSignageWebServiceInformationBarItem.Text = item.Text;
+                    DAL.InformationBarItem displayInformationBarItem = new DAL.InformationBarItem();
+                    displayInformationBarItem.Text = item.Text;
                     if (!string.IsNullOrEmpty(item.ImageSrc))
-                        digitalSignageWebServiceInformationBarItem.ImageSrc = "http://localhost:" + SettingsHelper.WebServerPort.ToString() + "/informationBar/" + item.ImageSrc;
-                    digitalSignageWebServiceInformationBarItem.IsGlobal = item.IsGlobal;
-                    displayInformationBarItems.Items.Add(digitalSignageWebServiceInformationBarItem);
+                        displayInformationBarItem.ImageSrc = "http://localhost:" + SettingsHelper.WebServerPort.ToString() + "/informationBar/" + item.ImageSrc;
+                    displayInformationBarItem.IsGlobal = item.IsGlobal;
+                    displayInformationBarItems.Items.Add(displayInformationBarItem);
 
                     // The item text carries an encoded JSON flag, and this marker detects
                     // fullScreen true.
@@ -1011,14 +1011,14 @@ namespace Digital_Signage
 
                 bool downloadCompleted = false;
                 var webClient = new WebClient();
-                webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler((async, e) =>
+                webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler((sender, e) =>
                 {
                     if (slideFilesToDownload[i].SizeInKb > 500)
                     {
                         UpdateLogSlideText(string.Format("Downloading file {0} of {1} ({2}% of {3})", i + 1, slideFilesToDownload.Count, e.ProgressPercentage, fileSizeText));
                     }
                 });
-                webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler((async, e) =>
+                webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler((sender, e) =>
                 {
                     downloadCompleted = true;
                 });
@@ -1032,7 +1032,7 @@ namespace Digital_Signage
                 }
 
 
-                // The lambdas below read i, the shared loop variable; this is only correct because
+                // The lambdas above read i, the shared loop variable; this is only correct because
                 // the loop blocks until each download completes before i advances.
                 UpdateLogSlideText(string.Format("Downloading file {0} of {1} ({2})", i + 1, slideFilesToDownload.Count, fileSizeText));
 
