@@ -37,14 +37,14 @@ namespace Digital_Signage
         private List<string> slideLogValues = new List<string>();
         private List<string> informationBarLogValues = new List<string>();
         private bool allowFormDeactivateEvent = true;
-        private Timer minimiseChromeTimer;
+        private Timer minimiseToTrayTimer;
         private static int AutoRestartChromeDelayInSeconds = 60;
         /// <summary>
         /// Starts at launch time, so the browser gets a full delay before the first auto restart
         /// can happen.
         /// </summary>
         private DateTime keepLocalConnectionAliveLastRequestTime = DateTime.Now;
-        private static int MinimiseChromeDelayInSeconds = 60;
+        private static int MinimiseToTrayDelayInSeconds = 60;
         /// <summary>
         /// MinValue makes the first eligible tick refresh the login screen.
         /// </summary>
@@ -421,10 +421,10 @@ namespace Digital_Signage
                 MinimizeToTray();
             }
 
-            //timer to minimise the chrome window after the desktop settings has gone out of focus
-            minimiseChromeTimer = new Timer();
-            minimiseChromeTimer.Interval = MinimiseChromeDelayInSeconds * 1000;
-            minimiseChromeTimer.Tick += new EventHandler(MinimiseChromeTimer_Tick);
+            //timer to minimise the window to the tray after it has gone out of focus
+            minimiseToTrayTimer = new Timer();
+            minimiseToTrayTimer.Interval = MinimiseToTrayDelayInSeconds * 1000;
+            minimiseToTrayTimer.Tick += new EventHandler(MinimiseToTrayTimer_Tick);
         }
 
         private void StartWebserver()
@@ -1721,7 +1721,7 @@ namespace Digital_Signage
             if (allowFormDeactivateEvent && settings.AutoMinimiseToTray)
             {
                 // Starts a 60 second countdown; Activated stops it if focus returns first.
-                minimiseChromeTimer.Start();
+                minimiseToTrayTimer.Start();
             }
         }
 
@@ -1729,7 +1729,7 @@ namespace Digital_Signage
         {
             if (allowFormDeactivateEvent && settings.AutoMinimiseToTray)
             {
-                minimiseChromeTimer.Stop();
+                minimiseToTrayTimer.Stop();
             }
         }
 
@@ -1747,11 +1747,11 @@ namespace Digital_Signage
             }
         }
 
-        private void MinimiseChromeTimer_Tick(object sender, EventArgs e)
+        private void MinimiseToTrayTimer_Tick(object sender, EventArgs e)
         {
             MinimizeToTray();
             // Stopped after one tick, so the form is minimised once per loss of focus.
-            minimiseChromeTimer.Stop();
+            minimiseToTrayTimer.Stop();
         }
     }
 }
