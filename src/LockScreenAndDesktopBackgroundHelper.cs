@@ -372,7 +372,7 @@ namespace Digital_Signage
             // same key.
             string currentImagePath = GetCurrentUserRegistryKeyValue(@"Software\EvverexScreenSaver\", "CurrentBackgroundImage");
 
-            List<string> imagePaths = Directory.GetFiles(ImageFolderPath_DesktopBackground).ToList(); ;
+            List<string> imagePaths = Directory.GetFiles(ImageFolderPath_DesktopBackground).ToList();
 
             if (imagePaths.Count > 0)
             {

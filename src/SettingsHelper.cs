@@ -62,7 +62,7 @@ namespace Digital_Signage
 
                     if (initSettings.OverwriteUserSettingsDatetime != null)
                     {
-                        if (settings.OverwriteUserSettingsDatetime == null || ((DateTime)initSettings.OverwriteUserSettingsDatetime > (DateTime)settings.OverwriteUserSettingsDatetime))
+                        if (settings.OverwriteUserSettingsDatetime == null || (initSettings.OverwriteUserSettingsDatetime > settings.OverwriteUserSettingsDatetime))
                         {
                             if (SettingsHelper.APP_MODE == UpdateHelper.AppMode.DigitalSignage)
                             {

@@ -277,8 +277,7 @@ namespace Digital_Signage
                 {
                     Url = settings.ApiUrl
                 };
-                var result = eswebservice.GetSlidesChangesSecondsAgo(authToken, slideId, (int)lastUpdatedSecondsAgo);
-                return result;
+                return eswebservice.GetSlidesChangesSecondsAgo(authToken, slideId, lastUpdatedSecondsAgo);
             }
             catch (Exception ex)
             {
@@ -294,8 +293,7 @@ namespace Digital_Signage
                 {
                     Url = settings.ApiUrl
                 };
-                var result = eswebservice.GetInformationBar(authToken);
-                return result;
+                return eswebservice.GetInformationBar(authToken);
             }
             catch (Exception ex)
             {

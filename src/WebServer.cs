@@ -91,10 +91,9 @@ public void Run()
                                  string fileExtension = Path.GetExtension(rstr);
                                  if (!string.IsNullOrEmpty(fileExtension) && VideoExtension.Contains(fileExtension.ToLower()))
                                  {
-                                     // Write video out in chunks, because windows media player requires it. Bufffer is 65kb
+                                     // Write video out in chunks, because windows media player requires it. Buffer is 64kb
                                      using (FileStream fs = File.OpenRead(rstr))
                                      {
-                                         string filename = Path.GetFileName(rstr);
                                          ctx.Response.ContentLength64 = fs.Length;
                                          // Chunked transfer is turned on after the length is set.
                                          // The file goes out in 64 KB reads, so a large video is
@@ -128,12 +127,11 @@ public void Run()
                              }
                          }
                  }
-                     catch (Exception e)
+                     catch (Exception)
                      {
                          // The error is swallowed. A failure before the headers went out answers
                          // 500; after that the status can't change, and the finally block still
                          // closes the stream, so the client gets whatever was written so far.
-                         var error = e.Message;
                          try { ctx.Response.StatusCode = 500; } catch (Exception) { }
                      }
                  finally
