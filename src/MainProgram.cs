@@ -1285,7 +1285,7 @@ namespace Digital_Signage
 
                     if (String.IsNullOrEmpty(authToken.token))
                     {
-                        LogSlideText("Cannot get a desktop background auth token - " + authToken.errorMessage);
+                        UpdateHelper.LogSlideText("Cannot get a desktop background auth token - " + authToken.errorMessage);
                     }
                     else
                     {
@@ -1294,11 +1294,11 @@ namespace Digital_Signage
 
                         if (desktopBackgroundResult.Success)
                         {
-                            LogSlideText(string.Format("Desktop background images updated - {0} images downloaded, {1} images deleted", desktopBackgroundResult.ImagesDownloaded, desktopBackgroundResult.ImagesDeleted));
+                            UpdateHelper.LogSlideText(string.Format("Desktop background images updated - {0} images downloaded, {1} images deleted", desktopBackgroundResult.ImagesDownloaded, desktopBackgroundResult.ImagesDeleted));
                         }
                         else
                         {
-                            LogSlideText(string.Format("Desktop background images update error - {0}", desktopBackgroundResult.ErrorMessage));
+                            UpdateHelper.LogSlideText(string.Format("Desktop background images update error - {0}", desktopBackgroundResult.ErrorMessage));
                         }
                     }
                 }
@@ -1310,7 +1310,7 @@ namespace Digital_Signage
 
                     if (String.IsNullOrEmpty(authToken.token))
                     {
-                        LogSlideText("Cannot get a lock screen auth token - " + authToken.errorMessage);
+                        UpdateHelper.LogSlideText("Cannot get a lock screen auth token - " + authToken.errorMessage);
                     }
                     else
                     {
@@ -1322,11 +1322,11 @@ namespace Digital_Signage
 
                         if (lockScreenResult.Success)
                         {
-                            LogSlideText(string.Format("Lock screen images updated - {0} images downloaded, {1} images deleted", lockScreenResult.ImagesDownloaded, lockScreenResult.ImagesDeleted));
+                            UpdateHelper.LogSlideText(string.Format("Lock screen images updated - {0} images downloaded, {1} images deleted", lockScreenResult.ImagesDownloaded, lockScreenResult.ImagesDeleted));
                         }
                         else
                         {
-                            LogSlideText(string.Format("Lock screen images update error - {0}", lockScreenResult.ErrorMessage));
+                            UpdateHelper.LogSlideText(string.Format("Lock screen images update error - {0}", lockScreenResult.ErrorMessage));
                         }
 
                         //update images

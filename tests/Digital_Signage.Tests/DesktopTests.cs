@@ -168,7 +168,13 @@ namespace Digital_Signage.Tests
             settings.DesktopBackground = true;
             typeof(MainProgram).GetField("updateImmediately", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, false);
             app.Ui(() => form.Handle);
+            // The timer runs off the window thread, so its log line must reach the box through Invoke.
+            int windowThread = app.Ui(() => Thread.CurrentThread.ManagedThreadId);
+            bool setOffWindowThread = false;
+            app.Ui(() => ((Control)AppFixture.Private(form, "txtSlideLog")).TextChanged += (sender, e) => setOffWindowThread |= Thread.CurrentThread.ManagedThreadId != windowThread);
             AppFixture.Call(form, "TimerEventProcessor", new object[] { null });
+            Assert.False(setOffWindowThread);
+            Assert.Contains("Desktop background images updated - 1 images downloaded", app.Text(form, "txtSlideLog"));
             app.Ui(() => form.Dispose());
             Assert.True(File.Exists(Path.Combine(programData, "DesktopBackground", "a.jpg")));
         }
