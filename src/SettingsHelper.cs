@@ -64,9 +64,12 @@ namespace Digital_Signage
                     {
                         if (settings.OverwriteUserSettingsDatetime == null || (initSettings.OverwriteUserSettingsDatetime > settings.OverwriteUserSettingsDatetime))
                         {
+                            // An empty URL in init_settings.xml leaves the stored one, so it is no change.
+                            var urlChanged = !String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl;
+
                             if (SettingsHelper.APP_MODE == UpdateHelper.AppMode.DigitalSignage)
                             {
-                                var authCodeOrUrlChanged = ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                var authCodeOrUrlChanged = (urlChanged
                                                         || (!String.IsNullOrEmpty(initSettings.ApiAuthCode) && settings.ApiAuthCode != initSettings.ApiAuthCode));
 
                                 if (!String.IsNullOrEmpty(initSettings.ApiUrl))
@@ -103,21 +106,21 @@ namespace Digital_Signage
                             }
                             else if (SettingsHelper.APP_MODE == UpdateHelper.AppMode.Desktop)
                             {
-                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                if (urlChanged
                                     || (!String.IsNullOrEmpty(initSettings.DesktopBackgroundApiAuthCode) && settings.DesktopBackgroundApiAuthCode != initSettings.DesktopBackgroundApiAuthCode))
                                 {
                                     settings.DesktopBackgroundApiUsername = String.Empty;
                                     settings.DesktopBackgroundApiPassword = String.Empty;
                                 }
 
-                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                if (urlChanged
                                     || (!String.IsNullOrEmpty(initSettings.LockScreenApiAuthCode) && settings.LockScreenApiAuthCode != initSettings.LockScreenApiAuthCode))
                                 {
                                     settings.LockScreenApiUsername = String.Empty;
                                     settings.LockScreenApiPassword = String.Empty;
                                 }
 
-                                if ((!String.IsNullOrEmpty(initSettings.ApiUrl) && settings.ApiUrl != initSettings.ApiUrl)
+                                if (urlChanged
                                     || (!String.IsNullOrEmpty(initSettings.ApiAuthCode) && settings.ApiAuthCode != initSettings.ApiAuthCode))
                                 {
                                     settings.ApiUsername = String.Empty;
